@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Sign-in button; every method is empty, so it has no behaviour.
+/// </summary>
+public class SignInBTN : MonoBehaviour {
+
+    public SignInBTN() {
+    }
+
+    // Use this for initialization
+    void Start () {
+    }
+
+    // Update is called once per frame
+    void Update () {
+    }
+}
