@@ -139,8 +139,8 @@ public class JAdController : MonoBehaviour
 		
 		CreateBanner();
 		yield return new WaitForSeconds(2.0f);
-		LoadAd(menu);
-		LoadAd(levelcom);
+		LoadAd("menu");
+		LoadAd("levelcom");
 		
 		yield return new WaitForSeconds(2.0f);
 		jGplusCaller.CreateGPlusButton(100,5);

@@ -123,7 +123,7 @@ public class Menu : MonoBehaviour
 	{
 		if(GameObject.Find("AdController"))
 		{
-			GameObject.Find("AdController").SendMessage("ShowCBigAds");
+			GameObject.Find("AdController").GetComponent<JAdController>().ShowAd("menu");
 		}
 	} 
 	
@@ -131,7 +131,7 @@ public class Menu : MonoBehaviour
 	{
 		if(GameObject.Find("AdController"))
 		{
-			GameObject.Find("AdController").SendMessage("RequestJAdFullScreen");
+			GameObject.Find("AdController").GetComponent<JAdController>().LoadAd("menu");
 		}
 	} 
 	
@@ -145,7 +145,7 @@ public class Menu : MonoBehaviour
 	{
 		if(GameObject.Find("AdController"))
 		{
-			GameObject.Find("AdController").SendMessage("LoadJAdFullScreen");
+			GameObject.Find("AdController").GetComponent<JAdController>().LoadAd("levelsel");
 		}
 	} 
 	

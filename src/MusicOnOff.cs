@@ -32,11 +32,11 @@ public class MusicOnOff : MonoBehaviour {
     void FirstTimeSoundOn()
     {
         // GetInt returns 0 for a missing key, so this runs only until the flag is saved as 1.
-        if (PlayerPrefs.GetInt("OneTimeSoundCheck") == 0)
+        if (PlayerPrefs.GetInt("OneTimeMusicCheck") == 0)
         {
             Debug.Log("SoundOn");
             PlayerPrefs.SetString("Music", "On");
-            PlayerPrefs.SetInt("OneTimeSoundCheck", 1);
+            PlayerPrefs.SetInt("OneTimeMusicCheck", 1);
         }
     }
 
