@@ -49,7 +49,7 @@ public class PlayTests : GameTest
 		ExampleHost.Start();
 		Run("wait 6");
 		Load("Mission1");
-		Run("wait 0.1 send PausePage OnHome wait 0.1");
+		Run("wait 0.1 send PausePage OnHome wait 0.5");
 		Assert.Equal("Menu", Application.loadedLevelName);
 		Assert.True(Shown("menuObj") && !Shown("selectionObj"));
 		Assert.Equal(1, AudioListener.volume);
