@@ -106,18 +106,14 @@ public static class ExampleHost
 		return g;
 	}
 
+	/// <summary>A GUITexture at its place in Places, else at the given one, else at the origin.</summary>
 	static GUITexture Tex(string name, GameObject parent, float x = 0, float y = 0)
 	{
 		var t = Obj(name, parent).AddComponent<GUITexture>();
-		t.transform.position = new Vector3(x / 1280, y / 800, 0);
+		var place = Places.GetValueOrDefault(name, (x, y));
+		t.transform.position = new Vector3(place.x / 1280, place.y / 800, 0);
 		t.pixelInset = new Rect(0, 0, 60, 60);
 		return t;
-	}
-
-	static T Toggle<T>(string name, GameObject page) where T : MonoBehaviour, new()
-	{
-		var t = Tex(name, page, Places[name].x, Places[name].y);
-		return t.gameObject.AddComponent<T>();
 	}
 
 	static void BuildMenu()
@@ -135,9 +131,8 @@ public static class ExampleHost
 			var page = TitlePage.Contains(field.Name) ? menu.menuObj
 				: field.Name == "closeGui" ? menu.storePageObj
 				: field.Name == "closeGuiSetting" ? menu.settingPageObj : menu.selectionObj;
-			var place = Places.GetValueOrDefault(field.Name);
 			if (field.FieldType == typeof(GUITexture))
-				field.SetValue(menu, Tex(field.Name, page, place.x, place.y));
+				field.SetValue(menu, Tex(field.Name, page));
 			if (field.FieldType == typeof(GUIText))
 				field.SetValue(menu, Obj(field.Name, page).AddComponent<GUIText>());
 		}
@@ -151,10 +146,10 @@ public static class ExampleHost
 			menu.c[i].gameObject.SetActive(false);
 		}
 		Obj("ToostPanel", menu.storePageObj).AddComponent<GUIText>().gameObject.AddComponent<ToostPanel>();
-		var sound = Toggle<SoundOnOff>("soundToggle", menu.settingPageObj);
+		var sound = Tex("soundToggle", menu.settingPageObj).gameObject.AddComponent<SoundOnOff>();
 		sound.onTexture = new Texture { name = "soundOn" };
 		sound.OffTexture = new Texture { name = "soundOff" };
-		var music = Toggle<MusicOnOff>("musicToggle", menu.settingPageObj);
+		var music = Tex("musicToggle", menu.settingPageObj).gameObject.AddComponent<MusicOnOff>();
 		music.onTexture = new Texture { name = "musicOn" };
 		music.OffTexture = new Texture { name = "musicOff" };
 		Obj("UIROOT").AddComponent<AudioSource>().gameObject.AddComponent<UIROOT>();
@@ -176,7 +171,7 @@ public static class ExampleHost
 	{
 		var more = Obj("MoreGame").AddComponent<MoreGameAction>();
 		more.moreGamePage = Obj("MoreGameP", null, false);
-		more.moreGameClose = Tex("moreGameClose", more.moreGamePage, Places["moreGameClose"].x, Places["moreGameClose"].y);
+		more.moreGameClose = Tex("moreGameClose", more.moreGamePage);
 	}
 
 	static void BuildWanted()
