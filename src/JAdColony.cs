@@ -39,8 +39,10 @@ public class JAdColony : MonoBehaviour
 		// LoadAd runs Initialize again 2 seconds later, so the zones are configured anew before
 		// the next video.
 		Invoke("LoadAd",2f);
-		// The reward is granted even when ad_was_shown is false.
-		GiveSomeReward();
+		if(ad_was_shown)
+		{
+			GiveSomeReward();
+		}
 	}
 	
 	public void PlayAVideo(string zoneID)

@@ -280,11 +280,11 @@ public class Menu : MonoBehaviour
 			if(pageNo == 2)
 			{	
 				Debug.Log("Should Go To Loading");
-				// ModeNo 1 loads the scene named "Mission" plus the chosen number; any other mode
-				// goes to the "Wanted" scene, which reads "Level".
+				// ModeNo 1 loads the scene named "Mission" plus the chosen number, the first mission while
+				// none has been chosen yet; any other mode goes to the "Wanted" scene, which reads "Level".
 				if(PlayerPrefs.GetInt("ModeNo") == 1)
 				{
-					Application.LoadLevel("Mission" + PlayerPrefs.GetInt("MissionNo"));
+					Application.LoadLevel("Mission" + PlayerPrefs.GetInt("MissionNo" , 1));
 				}
 				else
 				{

@@ -70,7 +70,7 @@ namespace UnityEngine
 			? System.IO.File.ReadAllLines(File).Select(l => l.Split('\t', 2)).ToDictionary(p => p[0], p => p[1])
 			: new Dictionary<string, string>();
 
-		public static int GetInt(string key) => int.TryParse(GetString(key), out var value) ? value : 0;
+		public static int GetInt(string key, int defaultValue = 0) => int.TryParse(GetString(key), out var value) ? value : defaultValue;
 
 		public static string GetString(string key) => Prefs.TryGetValue(key, out var value) ? value : "";
 
