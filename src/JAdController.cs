@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 using System.Xml;
 
 public class JAdController : MonoBehaviour
@@ -16,7 +15,7 @@ public class JAdController : MonoBehaviour
 	//Ads Scheduling
 	int timeToLoad = 40;
 	int timeToLoadAdc = 5;
-	private XmlNode node1;
+	private XmlNode adsNode;
 	string[] nodeVal=new string[10];
 	
 	private string menu;
@@ -56,20 +55,20 @@ public class JAdController : MonoBehaviour
 			// With no resolver, external entities and DTDs are not fetched while parsing.
 			xmlDoc.XmlResolver = null;
 			xmlDoc.LoadXml (www.text);
-			node1=xmlDoc.SelectNodes ("GameName/ads")[0];
+			adsNode=xmlDoc.SelectNodes ("GameName/ads")[0];
 			
-			nodeVal[0]=node1.Attributes.GetNamedItem("menu").Value;
-			nodeVal[1]=node1.Attributes.GetNamedItem("levelsel").Value;
-			nodeVal[2]=node1.Attributes.GetNamedItem("levelcom").Value;
-			nodeVal[3]=node1.Attributes.GetNamedItem("levelfail").Value;
+			nodeVal[0]=adsNode.Attributes.GetNamedItem("menu").Value;
+			nodeVal[1]=adsNode.Attributes.GetNamedItem("levelsel").Value;
+			nodeVal[2]=adsNode.Attributes.GetNamedItem("levelcom").Value;
+			nodeVal[3]=adsNode.Attributes.GetNamedItem("levelfail").Value;
 			
-			nodeVal[4]=node1.Attributes.GetNamedItem("levelpas").Value;
-			nodeVal[5]=node1.Attributes.GetNamedItem("gamewin").Value;
+			nodeVal[4]=adsNode.Attributes.GetNamedItem("levelpas").Value;
+			nodeVal[5]=adsNode.Attributes.GetNamedItem("gamewin").Value;
 			
-			nodeVal[6]=node1.Attributes.GetNamedItem("adc").Value;
-			nodeVal[7]=node1.Attributes.GetNamedItem("adtime").Value;
-			nodeVal[8]=node1.Attributes.GetNamedItem("adctime").Value;
-			nodeVal[9]=node1.Attributes.GetNamedItem("upgradepage").Value;
+			nodeVal[6]=adsNode.Attributes.GetNamedItem("adc").Value;
+			nodeVal[7]=adsNode.Attributes.GetNamedItem("adtime").Value;
+			nodeVal[8]=adsNode.Attributes.GetNamedItem("adctime").Value;
+			nodeVal[9]=adsNode.Attributes.GetNamedItem("upgradepage").Value;
 			// A missing attribute or a non-numeric interval throws here and ends this coroutine
 			// before SetAdsSequenceVal, so nothing gets loaded.
 			timeToLoad = int.Parse(nodeVal[7]);
@@ -338,8 +337,4 @@ public class JAdController : MonoBehaviour
 		}
 
 	}
-
-	static Dictionary<string, int> nw;
-
-	static Dictionary<string, int> nx;
 }
