@@ -5,9 +5,6 @@ using UnityEngine;
 /// </summary>
 public class SignInBTN : MonoBehaviour {
 
-    public SignInBTN() {
-    }
-
     // Use this for initialization
     void Start () {
     }
